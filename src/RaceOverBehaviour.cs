@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Collections.Generic;
+using Entitas.Unity;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// After the race ends, waits five seconds and then loads the review scene.
+/// </summary>
+public class RaceOverBehaviour : MonoBehaviour, IRaceOverListener
+{
+    public Util.SceneField reviewScene;
+
+    // Use this for initialization
+    void Start()
+    {
+        var gameCxt = Contexts.sharedInstance.game;
+        var mealCxt = Contexts.sharedInstance.meal;
+        var listeningForRaceOver = gameCxt.CreateEntity();
+        listeningForRaceOver.AddRaceOverListener(this);
+    }
+
+    IEnumerator GotoNext()
+    {
+        yield return new WaitForSeconds(5);
+        // The scene must be listed in the build settings to load by name.
+        SceneManager.LoadScene(reviewScene.name);
+    }
+
+    public void OnRaceOver(GameEntity entity)
+    {
+        StartCoroutine(GotoNext());
+    }
+}
