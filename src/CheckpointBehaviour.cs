@@ -1,5 +1,6 @@
 using ECS;
 using Entitas.Unity;
+using System.Linq;
 using UnityEngine;
 
 [SelectionBase]

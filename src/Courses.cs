@@ -1,0 +1,7 @@
+public enum Courses {
+    Appetizer,
+    Fish,
+    Main,
+    CheeseSalad,
+    Dessert
+}
