@@ -1,7 +1,6 @@
 // The start: plays the host's part for a whole round. It builds the scenes' objects, steps frames,
 // and sends the trigger messages that physics would; the game's own code does the rest.
 using Console = System.Console;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,18 +90,14 @@ namespace Example
         static void Cook(GameEntity player)
         {
             var car = player.avatar.value;
-            var bumper = RaceScene.Trigger(car);
-            var before = Object.FindObjectsOfType<IngredientBehaviour>();
-            _scene.hopper.gameObject.SendMessage("OnTriggerStay", bumper);
-            var spawned = Object.FindObjectsOfType<IngredientBehaviour>().Except(before).Single();
+            var spawned = _scene.Bump(car);
             Console.WriteLine($"{car.name} bumps the hopper: {spawned.name} spawned, velocity {spawned.GetComponent<Rigidbody>().velocity}");
-            _scene.hopper.gameObject.SendMessage("OnTriggerStay", bumper);
-            Console.WriteLine($"a second bump in the cooldown spawns {Object.FindObjectsOfType<IngredientBehaviour>().Length - before.Length - 1} more");
+            Console.WriteLine($"a second bump in the cooldown spawns {(_scene.Bump(car) == null ? "nothing" : "another")}");
             Host.Step();
-            spawned.gameObject.SendMessage("OnTriggerEnter", bumper);
+            RaceScene.PickUp(spawned, car);
             Host.Step();
             Console.WriteLine($"{car.name} carries {player.carrying.ingredient.name}; its parent {spawned.transform.parent.name}");
-            _scene.stove.gameObject.SendMessage("OnTriggerEnter", bumper);
+            _scene.Dump(car);
             Host.Step();
             Console.WriteLine($"{player.name.value}'s recipe [{string.Join(", ", player.creation.meal.recipe.ingredients)}],"
                 + $" slots left {(player.hasSlots ? player.slots.value.Count : 0)}");
@@ -111,7 +106,7 @@ namespace Example
         static void Pass(GameEntity player, int checkpoint)
         {
             var left = player.race.checkPoints.Count;
-            _scene.checkpoints[checkpoint].SendMessage("OnTriggerEnter", RaceScene.Trigger(player.avatar.value));
+            _scene.Pass(player.avatar.value, checkpoint);
             Host.Step();
             Console.WriteLine($"{player.name.value} passes {_scene.checkpoints[checkpoint].name}: "
                 + (player.hasRace && player.race.checkPoints.Count == left ? "ignored" : "counted"));

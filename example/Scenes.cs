@@ -1,5 +1,6 @@
 // Builds in code the objects that the game's scenes would hold, as the host would load them.
 using System.Collections.Generic;
+using System.Linq;
 using Behaviours;
 using Entitas.Unity;
 using FSM.States;
@@ -83,6 +84,20 @@ namespace Example
 
         /// <summary>The collider that physics would report for this car.</summary>
         public static Collider Trigger(GameObject car) => car.transform.GetChild(1).gameObject.GetComponent<Collider>();
+
+        /// <summary>The car's bumper stays in the hopper's trigger; returns what it spawned, if anything.</summary>
+        public IngredientBehaviour Bump(GameObject car)
+        {
+            var before = Object.FindObjectsOfType<IngredientBehaviour>();
+            hopper.gameObject.SendMessage("OnTriggerStay", Trigger(car));
+            return Object.FindObjectsOfType<IngredientBehaviour>().Except(before).SingleOrDefault();
+        }
+
+        public static void PickUp(IngredientBehaviour ingredient, GameObject car) => ingredient.gameObject.SendMessage("OnTriggerEnter", Trigger(car));
+
+        public void Dump(GameObject car) => stove.gameObject.SendMessage("OnTriggerEnter", Trigger(car));
+
+        public void Pass(GameObject car, int checkpoint) => checkpoints[checkpoint].SendMessage("OnTriggerEnter", Trigger(car));
 
         static GameObject Child(string name, GameObject parent)
         {
