@@ -103,8 +103,8 @@ public class CookerBehaviour : MonoBehaviour, IPlayerListener, IGameActionSetLis
     }
 
     /// <summary>
-    /// Only the first two players get a side. The first player to join takes the side whose second
-    /// slot is nearer, so both lists need at least two entries here.
+    /// Only the first two players get a side. The first player to join takes the side whose first
+    /// slot is nearer, so both lists need at least one entry here.
     /// </summary>
     public void OnPlayer(GameEntity entity)
     {
@@ -115,8 +115,8 @@ public class CookerBehaviour : MonoBehaviour, IPlayerListener, IGameActionSetLis
 
         if (_assignedPlayers == 0)
         {
-            var d1 = Vector3.Distance(entity.avatar.value.transform.position, player1Slots[1].transform.position);
-            var d2 = Vector3.Distance(entity.avatar.value.transform.position, player2Slots[1].transform.position);
+            var d1 = Vector3.Distance(entity.avatar.value.transform.position, player1Slots[0].transform.position);
+            var d2 = Vector3.Distance(entity.avatar.value.transform.position, player2Slots[0].transform.position);
             if(d1>d2)
             {
                 var temp = player2Slots;

@@ -38,17 +38,17 @@ namespace FSM.States
                 if(curtain.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
                 {
                     _operation = SceneManager.LoadSceneAsync(scene.name, LoadSceneMode.Single);
-                }
 
-                var gameObjects = FindObjectsOfType<GameObject>();
-                foreach (var gameObjectToDestroy in gameObjects)
-                {
-                    Destroy(gameObjectToDestroy);
-                }
+                    var gameObjects = FindObjectsOfType<GameObject>();
+                    foreach (var gameObjectToDestroy in gameObjects)
+                    {
+                        Destroy(gameObjectToDestroy);
+                    }
 
-                // With the shared instance cleared, the next access builds fresh contexts, so the
-                // loaded scene starts with no old entities.
-                Contexts.sharedInstance = null;
+                    // With the shared instance cleared, the next access builds fresh contexts, so the
+                    // loaded scene starts with no old entities.
+                    Contexts.sharedInstance = null;
+                }
             }
         }
 
