@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Behaviours;
 using UnityEngine;
 using Xunit;
@@ -36,6 +37,47 @@ namespace Game.Tests
             Assert.True(source.isPlaying);
             Assert.Same(music.raceMusic, source.clip);
             Assert.True(source.loop);
+        }
+
+        sealed class Heard : ICollectedListener, IGameCourseListener
+        {
+            public readonly List<string> calls = new List<string>();
+            public void OnCollected(GameEntity entity) => calls.Add("collected " + entity.name.value);
+            public void OnCourse(GameEntity entity, Courses value) => calls.Add("course " + entity.name.value + " " + value);
+        }
+
+        [Fact]
+        public void EventsReachTheirListenersOncePerChangeStillPresent()
+        {
+            new GameObject("Loop").AddComponent<ApplicationLoop>();
+            Host.Step();
+            var game = Contexts.sharedInstance.game;
+            Heard heard = new Heard(), other = new Heard();
+            var a = game.CreateEntity();
+            a.AddName("a");
+            a.AddCollectedListener(heard);
+            var b = game.CreateEntity();
+            b.AddName("b");
+            b.AddCollectedListener(other);
+            game.CreateEntity().AddGameCourseListener(heard);
+
+            a.isCollected = true;
+            b.AddCourse(Courses.Fish);
+            b.ReplaceCourse(Courses.Main);
+            var gone = game.CreateEntity();
+            gone.AddCourse(Courses.Main);
+            gone.RemoveCourse();
+            Host.Step();
+
+            Assert.Equal(new[] { "collected a", "course b Main" }, heard.calls);
+            Assert.Empty(other.calls);
+
+            a.isCollected = false;
+            b.ReplaceCourse(Courses.Dessert);
+            Host.Step();
+            b.RemoveCourse();
+            Host.Step();
+            Assert.Equal(new[] { "collected a", "course b Main", "course b Dessert" }, heard.calls);
         }
     }
 }
