@@ -19,7 +19,6 @@ namespace Entitas
     /// <summary>Automatic entity reference counting: who holds an entity.</summary>
     public interface IAERC
     {
-        int retainCount { get; }
         void Retain(object owner);
         void Release(object owner);
     }
@@ -31,8 +30,6 @@ namespace Entitas
         readonly HashSet<object> _owners = new HashSet<object>();
 
         public SafeAERC(IEntity entity) { _entity = entity; }
-
-        public int retainCount => _owners.Count;
 
         public void Retain(object owner)
         {
@@ -69,7 +66,6 @@ namespace Entitas
         Action<Entity> _destroyed;
 
         public int creationIndex { get; private set; }
-        public int retainCount => _aerc.retainCount;
 
         /// <summary>changed gets the entity, the index, and whether a present component was replaced.</summary>
         internal void Initialize(int creationIndex, Stack<IComponent>[] pools, ContextInfo info, IAERC aerc,

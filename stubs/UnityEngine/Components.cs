@@ -2,7 +2,7 @@
 // sets, with no physics, sound or rendering. Only the members that are called are here.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse }
+    public enum ForceMode { Impulse }
 
     /// <summary>Mass 1: an impulse adds straight to the velocity. Nothing moves the body.</summary>
     public class Rigidbody : Component
@@ -66,18 +66,14 @@ namespace UnityEngine
     {
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
     }
 
@@ -91,7 +87,7 @@ namespace UnityEngine
 
     namespace SceneManagement
     {
-        public enum LoadSceneMode { Single, Additive }
+        public enum LoadSceneMode { Single }
 
         /// <summary>Scenes aren't written here: a load logs the name and ends the current scene's objects.</summary>
         public static class SceneManager

@@ -89,7 +89,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time => (float)Host.time;
     }
 
     public static class Debug

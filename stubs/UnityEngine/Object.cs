@@ -142,7 +142,6 @@ namespace UnityEngine
         public Quaternion localRotation;
 
         public Transform parent => _parent;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public Vector3 position
