@@ -35,9 +35,13 @@ public class HUDBehaviour : MonoBehaviour, IGameCourseListener, ICarryingListene
         _entity.AddRaceOverListener(this);
         _entity.AddRacingModeListener(this);
         _entity.AddCookingModeListener(this);
-        _entity.AddRaceOverListener(this);
 
         _entity.AddGameCourseListener(this);
+    }
+
+    void OnDestroy()
+    {
+        _entity.Destroy();
     }
 
     public void OnCookingMode(GameEntity entity)

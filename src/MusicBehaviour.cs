@@ -8,6 +8,7 @@ using Entitas.Unity;
 public class MusicBehaviour : MonoBehaviour, IRacingModeListener, ICookingModeListener
 {
     AudioSource _source;
+    GameEntity _entity;
     public AudioClip raceMusic;
     public AudioClip derbyMusic;
 
@@ -15,9 +16,14 @@ public class MusicBehaviour : MonoBehaviour, IRacingModeListener, ICookingModeLi
 	void Start ()
     {
         _source = GetComponent<AudioSource>();
-        var entity = Contexts.sharedInstance.game.CreateEntity();
-        entity.AddCookingModeListener(this);
-        entity.AddRacingModeListener(this);
+        _entity = Contexts.sharedInstance.game.CreateEntity();
+        _entity.AddCookingModeListener(this);
+        _entity.AddRacingModeListener(this);
+    }
+
+    void OnDestroy()
+    {
+        _entity.Destroy();
     }
 	
 

@@ -19,13 +19,19 @@ public class PlayerCarAudio : MonoBehaviour , IGameActionSetListener
     private PlayerCarController _playerCar;
     private bool _soundStarted;
     private AudioSource _engineSource;
+    private GameEntity _entity;
 
     // Use this for initialization
     private void Start()
     {
-        var entity = Contexts.sharedInstance.game.CreateEntity();
+        _entity = Contexts.sharedInstance.game.CreateEntity();
         // This entity exists only to receive action-set events for every entity.
-        entity.AddGameActionSetListener(this);
+        _entity.AddGameActionSetListener(this);
+    }
+
+    private void OnDestroy()
+    {
+        _entity.Destroy();
     }
 
     // Update is called once per frame

@@ -10,14 +10,20 @@ using UnityEngine.SceneManagement;
 public class RaceOverBehaviour : MonoBehaviour, IRaceOverListener
 {
     public Util.SceneField reviewScene;
+    GameEntity _listeningForRaceOver;
 
     // Use this for initialization
     void Start()
     {
         var gameCxt = Contexts.sharedInstance.game;
         var mealCxt = Contexts.sharedInstance.meal;
-        var listeningForRaceOver = gameCxt.CreateEntity();
-        listeningForRaceOver.AddRaceOverListener(this);
+        _listeningForRaceOver = gameCxt.CreateEntity();
+        _listeningForRaceOver.AddRaceOverListener(this);
+    }
+
+    void OnDestroy()
+    {
+        _listeningForRaceOver.Destroy();
     }
 
     IEnumerator GotoNext()

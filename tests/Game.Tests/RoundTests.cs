@@ -273,6 +273,8 @@ namespace Game.Tests
 
             Assert.Equal(new[] { "Review" }, Host.loadedScenes);
             Assert.Empty(Object.FindObjectsOfType<GameObject>());
+            // The destroyed behaviours take their listener entities with them; the flag stays.
+            Assert.Equal(1, game.count);
         }
     }
 }
