@@ -10,14 +10,14 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// Check hasActionSet first, because Entitas throws when the component is absent. The cast
     /// relies on index 3 only ever holding ECS.ActionSet.
     /// </summary>
-    public ECS.ActionSet actionSet { get { return (ECS.ActionSet)GetComponent(3); } }
-    public bool hasActionSet { get { return HasComponent(3); } }
+    public ECS.ActionSet actionSet { get { return (ECS.ActionSet)GetComponent(GameComponentsLookup.ActionSet); } }
+    public bool hasActionSet { get { return HasComponent(GameComponentsLookup.ActionSet); } }
 
     /// <summary>
     /// Entitas throws if an ActionSet is already attached; use ReplaceActionSet when one may exist.
     /// </summary>
     public void AddActionSet(GamePlayerActionSet newValue) {
-        var index = 3;
+        var index = GameComponentsLookup.ActionSet;
         // CreateComponent may hand back a pooled instance that still holds the values it had when
         // last removed or replaced. So every field has to be assigned here before attaching, and a
         // field later added to ActionSet needs its own assignment in both Add and Replace.
@@ -31,7 +31,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// and a replaced event is raised, so reactive systems see the change.
     /// </summary>
     public void ReplaceActionSet(GamePlayerActionSet newValue) {
-        var index = 3;
+        var index = GameComponentsLookup.ActionSet;
         var component = CreateComponent<ECS.ActionSet>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -41,95 +41,95 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// Entitas throws if no ActionSet is attached.
     /// </summary>
     public void RemoveActionSet() {
-        RemoveComponent(3);
+        RemoveComponent(GameComponentsLookup.ActionSet);
     }
 
-    public ECS.Animator animator { get { return (ECS.Animator)GetComponent(4); } }
-    public bool hasAnimator { get { return HasComponent(4); } }
+    public ECS.Animator animator { get { return (ECS.Animator)GetComponent(GameComponentsLookup.Animator); } }
+    public bool hasAnimator { get { return HasComponent(GameComponentsLookup.Animator); } }
 
     public void AddAnimator(UnityEngine.Animator newValue) {
-        var index = 4;
+        var index = GameComponentsLookup.Animator;
         var component = CreateComponent<ECS.Animator>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceAnimator(UnityEngine.Animator newValue) {
-        var index = 4;
+        var index = GameComponentsLookup.Animator;
         var component = CreateComponent<ECS.Animator>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveAnimator() {
-        RemoveComponent(4);
+        RemoveComponent(GameComponentsLookup.Animator);
     }
 
-    public ECS.Avatar avatar { get { return (ECS.Avatar)GetComponent(5); } }
-    public bool hasAvatar { get { return HasComponent(5); } }
+    public ECS.Avatar avatar { get { return (ECS.Avatar)GetComponent(GameComponentsLookup.Avatar); } }
+    public bool hasAvatar { get { return HasComponent(GameComponentsLookup.Avatar); } }
 
     public void AddAvatar(UnityEngine.GameObject newValue) {
-        var index = 5;
+        var index = GameComponentsLookup.Avatar;
         var component = CreateComponent<ECS.Avatar>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceAvatar(UnityEngine.GameObject newValue) {
-        var index = 5;
+        var index = GameComponentsLookup.Avatar;
         var component = CreateComponent<ECS.Avatar>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveAvatar() {
-        RemoveComponent(5);
+        RemoveComponent(GameComponentsLookup.Avatar);
     }
 
-    public ECS.Carrying carrying { get { return (ECS.Carrying)GetComponent(6); } }
-    public bool hasCarrying { get { return HasComponent(6); } }
+    public ECS.Carrying carrying { get { return (ECS.Carrying)GetComponent(GameComponentsLookup.Carrying); } }
+    public bool hasCarrying { get { return HasComponent(GameComponentsLookup.Carrying); } }
 
     public void AddCarrying(UnityEngine.GameObject newIngredient) {
-        var index = 6;
+        var index = GameComponentsLookup.Carrying;
         var component = CreateComponent<ECS.Carrying>(index);
         component.ingredient = newIngredient;
         AddComponent(index, component);
     }
 
     public void ReplaceCarrying(UnityEngine.GameObject newIngredient) {
-        var index = 6;
+        var index = GameComponentsLookup.Carrying;
         var component = CreateComponent<ECS.Carrying>(index);
         component.ingredient = newIngredient;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCarrying() {
-        RemoveComponent(6);
+        RemoveComponent(GameComponentsLookup.Carrying);
     }
 
     /// <summary>
     /// Index 0 holds the list of objects registered for Carrying changes. The list lives inside the
     /// component, so removing the component drops every registration at once.
     /// </summary>
-    public CarryingListenerComponent carryingListener { get { return (CarryingListenerComponent)GetComponent(0); } }
-    public bool hasCarryingListener { get { return HasComponent(0); } }
+    public CarryingListenerComponent carryingListener { get { return (CarryingListenerComponent)GetComponent(GameComponentsLookup.CarryingListener); } }
+    public bool hasCarryingListener { get { return HasComponent(GameComponentsLookup.CarryingListener); } }
 
     public void AddCarryingListener(System.Collections.Generic.List<ICarryingListener> newValue) {
-        var index = 0;
+        var index = GameComponentsLookup.CarryingListener;
         var component = CreateComponent<CarryingListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCarryingListener(System.Collections.Generic.List<ICarryingListener> newValue) {
-        var index = 0;
+        var index = GameComponentsLookup.CarryingListener;
         var component = CreateComponent<CarryingListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCarryingListener() {
-        RemoveComponent(0);
+        RemoveComponent(GameComponentsLookup.CarryingListener);
     }
 
     /// <summary>
@@ -174,13 +174,13 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     static readonly ECS.Collected collectedComponent = new ECS.Collected();
 
     public bool isCollected {
-        get { return HasComponent(7); }
+        get { return HasComponent(GameComponentsLookup.Collected); }
         set {
             // Acting only when the state actually changes makes the setter idempotent. A second
             // true would otherwise make AddComponent throw, and a false with nothing attached
             // would make RemoveComponent throw. Setting the current value also raises no events.
             if (value != isCollected) {
-                var index = 7;
+                var index = GameComponentsLookup.Collected;
                 if (value) {
                     // Entitas pushes removed components back into this pool, so the popped
                     // instance may be the shared static one or an earlier one. Either works, since
@@ -200,25 +200,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public CollectedListenerComponent collectedListener { get { return (CollectedListenerComponent)GetComponent(1); } }
-    public bool hasCollectedListener { get { return HasComponent(1); } }
+    public CollectedListenerComponent collectedListener { get { return (CollectedListenerComponent)GetComponent(GameComponentsLookup.CollectedListener); } }
+    public bool hasCollectedListener { get { return HasComponent(GameComponentsLookup.CollectedListener); } }
 
     public void AddCollectedListener(System.Collections.Generic.List<ICollectedListener> newValue) {
-        var index = 1;
+        var index = GameComponentsLookup.CollectedListener;
         var component = CreateComponent<CollectedListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCollectedListener(System.Collections.Generic.List<ICollectedListener> newValue) {
-        var index = 1;
+        var index = GameComponentsLookup.CollectedListener;
         var component = CreateComponent<CollectedListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCollectedListener() {
-        RemoveComponent(1);
+        RemoveComponent(GameComponentsLookup.CollectedListener);
     }
 
     /// <summary>
@@ -245,36 +245,36 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Controller controller { get { return (ECS.Controller)GetComponent(8); } }
-    public bool hasController { get { return HasComponent(8); } }
+    public ECS.Controller controller { get { return (ECS.Controller)GetComponent(GameComponentsLookup.Controller); } }
+    public bool hasController { get { return HasComponent(GameComponentsLookup.Controller); } }
 
     public void AddController(InControl.InputDevice newDevice) {
-        var index = 8;
+        var index = GameComponentsLookup.Controller;
         var component = CreateComponent<ECS.Controller>(index);
         component.device = newDevice;
         AddComponent(index, component);
     }
 
     public void ReplaceController(InControl.InputDevice newDevice) {
-        var index = 8;
+        var index = GameComponentsLookup.Controller;
         var component = CreateComponent<ECS.Controller>(index);
         component.device = newDevice;
         ReplaceComponent(index, component);
     }
 
     public void RemoveController() {
-        RemoveComponent(8);
+        RemoveComponent(GameComponentsLookup.Controller);
     }
 
-    public ECS.Cooker cooker { get { return (ECS.Cooker)GetComponent(9); } }
-    public bool hasCooker { get { return HasComponent(9); } }
+    public ECS.Cooker cooker { get { return (ECS.Cooker)GetComponent(GameComponentsLookup.Cooker); } }
+    public bool hasCooker { get { return HasComponent(GameComponentsLookup.Cooker); } }
 
     /// <summary>
     /// Both fields are written every time, so a pooled Cooker never carries over the player or meal
     /// of the entity that last held it.
     /// </summary>
     public void AddCooker(GameEntity newPlayer, MealEntity newMeal) {
-        var index = 9;
+        var index = GameComponentsLookup.Cooker;
         var component = CreateComponent<ECS.Cooker>(index);
         component.player = newPlayer;
         component.meal = newMeal;
@@ -286,7 +286,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// again, e.g. ReplaceCooker(cooker.player, newMeal).
     /// </summary>
     public void ReplaceCooker(GameEntity newPlayer, MealEntity newMeal) {
-        var index = 9;
+        var index = GameComponentsLookup.Cooker;
         var component = CreateComponent<ECS.Cooker>(index);
         component.player = newPlayer;
         component.meal = newMeal;
@@ -294,7 +294,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     }
 
     public void RemoveCooker() {
-        RemoveComponent(9);
+        RemoveComponent(GameComponentsLookup.Cooker);
     }
 
     static readonly ECS.CookingMode cookingModeComponent = new ECS.CookingMode();
@@ -304,10 +304,10 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// other.
     /// </summary>
     public bool isCookingMode {
-        get { return HasComponent(10); }
+        get { return HasComponent(GameComponentsLookup.CookingMode); }
         set {
             if (value != isCookingMode) {
-                var index = 10;
+                var index = GameComponentsLookup.CookingMode;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -322,25 +322,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public CookingModeListenerComponent cookingModeListener { get { return (CookingModeListenerComponent)GetComponent(2); } }
-    public bool hasCookingModeListener { get { return HasComponent(2); } }
+    public CookingModeListenerComponent cookingModeListener { get { return (CookingModeListenerComponent)GetComponent(GameComponentsLookup.CookingModeListener); } }
+    public bool hasCookingModeListener { get { return HasComponent(GameComponentsLookup.CookingModeListener); } }
 
     public void AddCookingModeListener(System.Collections.Generic.List<ICookingModeListener> newValue) {
-        var index = 2;
+        var index = GameComponentsLookup.CookingModeListener;
         var component = CreateComponent<CookingModeListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCookingModeListener(System.Collections.Generic.List<ICookingModeListener> newValue) {
-        var index = 2;
+        var index = GameComponentsLookup.CookingModeListener;
         var component = CreateComponent<CookingModeListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCookingModeListener() {
-        RemoveComponent(2);
+        RemoveComponent(GameComponentsLookup.CookingModeListener);
     }
 
     public void AddCookingModeListener(ICookingModeListener value) {
@@ -361,46 +361,46 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Course course { get { return (ECS.Course)GetComponent(11); } }
-    public bool hasCourse { get { return HasComponent(11); } }
+    public ECS.Course course { get { return (ECS.Course)GetComponent(GameComponentsLookup.Course); } }
+    public bool hasCourse { get { return HasComponent(GameComponentsLookup.Course); } }
 
     public void AddCourse(Courses newValue) {
-        var index = 11;
+        var index = GameComponentsLookup.Course;
         var component = CreateComponent<ECS.Course>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceCourse(Courses newValue) {
-        var index = 11;
+        var index = GameComponentsLookup.Course;
         var component = CreateComponent<ECS.Course>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCourse() {
-        RemoveComponent(11);
+        RemoveComponent(GameComponentsLookup.Course);
     }
 
-    public ECS.Creation creation { get { return (ECS.Creation)GetComponent(12); } }
-    public bool hasCreation { get { return HasComponent(12); } }
+    public ECS.Creation creation { get { return (ECS.Creation)GetComponent(GameComponentsLookup.Creation); } }
+    public bool hasCreation { get { return HasComponent(GameComponentsLookup.Creation); } }
 
     public void AddCreation(MealEntity newMeal) {
-        var index = 12;
+        var index = GameComponentsLookup.Creation;
         var component = CreateComponent<ECS.Creation>(index);
         component.meal = newMeal;
         AddComponent(index, component);
     }
 
     public void ReplaceCreation(MealEntity newMeal) {
-        var index = 12;
+        var index = GameComponentsLookup.Creation;
         var component = CreateComponent<ECS.Creation>(index);
         component.meal = newMeal;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCreation() {
-        RemoveComponent(12);
+        RemoveComponent(GameComponentsLookup.Creation);
     }
 
     static readonly ECS.Detached detachedComponent = new ECS.Detached();
@@ -410,10 +410,10 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// search for that name.
     /// </summary>
     public bool wasDetached {
-        get { return HasComponent(13); }
+        get { return HasComponent(GameComponentsLookup.Detached); }
         set {
             if (value != wasDetached) {
-                var index = 13;
+                var index = GameComponentsLookup.Detached;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -428,15 +428,15 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.FollowCam followCam { get { return (ECS.FollowCam)GetComponent(14); } }
-    public bool hasFollowCam { get { return HasComponent(14); } }
+    public ECS.FollowCam followCam { get { return (ECS.FollowCam)GetComponent(GameComponentsLookup.FollowCam); } }
+    public bool hasFollowCam { get { return HasComponent(GameComponentsLookup.FollowCam); } }
 
     /// <summary>
     /// The new component starts from a pooled instance, not from the current one, so camera and
     /// fallback must both be passed every time.
     /// </summary>
     public void AddFollowCam(UnityEngine.Camera newCamera, UnityEngine.Camera newFallback) {
-        var index = 14;
+        var index = GameComponentsLookup.FollowCam;
         var component = CreateComponent<ECS.FollowCam>(index);
         component.camera = newCamera;
         component.fallback = newFallback;
@@ -448,7 +448,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// followCam.fallback).
     /// </summary>
     public void ReplaceFollowCam(UnityEngine.Camera newCamera, UnityEngine.Camera newFallback) {
-        var index = 14;
+        var index = GameComponentsLookup.FollowCam;
         var component = CreateComponent<ECS.FollowCam>(index);
         component.camera = newCamera;
         component.fallback = newFallback;
@@ -456,28 +456,28 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     }
 
     public void RemoveFollowCam() {
-        RemoveComponent(14);
+        RemoveComponent(GameComponentsLookup.FollowCam);
     }
 
-    public GameActionSetListenerComponent gameActionSetListener { get { return (GameActionSetListenerComponent)GetComponent(26); } }
-    public bool hasGameActionSetListener { get { return HasComponent(26); } }
+    public GameActionSetListenerComponent gameActionSetListener { get { return (GameActionSetListenerComponent)GetComponent(GameComponentsLookup.GameActionSetListener); } }
+    public bool hasGameActionSetListener { get { return HasComponent(GameComponentsLookup.GameActionSetListener); } }
 
     public void AddGameActionSetListener(System.Collections.Generic.List<IGameActionSetListener> newValue) {
-        var index = 26;
+        var index = GameComponentsLookup.GameActionSetListener;
         var component = CreateComponent<GameActionSetListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameActionSetListener(System.Collections.Generic.List<IGameActionSetListener> newValue) {
-        var index = 26;
+        var index = GameComponentsLookup.GameActionSetListener;
         var component = CreateComponent<GameActionSetListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameActionSetListener() {
-        RemoveComponent(26);
+        RemoveComponent(GameComponentsLookup.GameActionSetListener);
     }
 
     /// <summary>
@@ -505,25 +505,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public GameCourseListenerComponent gameCourseListener { get { return (GameCourseListenerComponent)GetComponent(27); } }
-    public bool hasGameCourseListener { get { return HasComponent(27); } }
+    public GameCourseListenerComponent gameCourseListener { get { return (GameCourseListenerComponent)GetComponent(GameComponentsLookup.GameCourseListener); } }
+    public bool hasGameCourseListener { get { return HasComponent(GameComponentsLookup.GameCourseListener); } }
 
     public void AddGameCourseListener(System.Collections.Generic.List<IGameCourseListener> newValue) {
-        var index = 27;
+        var index = GameComponentsLookup.GameCourseListener;
         var component = CreateComponent<GameCourseListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameCourseListener(System.Collections.Generic.List<IGameCourseListener> newValue) {
-        var index = 27;
+        var index = GameComponentsLookup.GameCourseListener;
         var component = CreateComponent<GameCourseListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameCourseListener() {
-        RemoveComponent(27);
+        RemoveComponent(GameComponentsLookup.GameCourseListener);
     }
 
     public void AddGameCourseListener(IGameCourseListener value) {
@@ -544,28 +544,28 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Ingredient ingredient { get { return (ECS.Ingredient)GetComponent(15); } }
-    public bool hasIngredient { get { return HasComponent(15); } }
+    public ECS.Ingredient ingredient { get { return (ECS.Ingredient)GetComponent(GameComponentsLookup.Ingredient); } }
+    public bool hasIngredient { get { return HasComponent(GameComponentsLookup.Ingredient); } }
 
     /// <summary>
     /// The name is stored exactly as given.
     /// </summary>
     public void AddIngredient(string newName) {
-        var index = 15;
+        var index = GameComponentsLookup.Ingredient;
         var component = CreateComponent<ECS.Ingredient>(index);
         component.name = newName;
         AddComponent(index, component);
     }
 
     public void ReplaceIngredient(string newName) {
-        var index = 15;
+        var index = GameComponentsLookup.Ingredient;
         var component = CreateComponent<ECS.Ingredient>(index);
         component.name = newName;
         ReplaceComponent(index, component);
     }
 
     public void RemoveIngredient() {
-        RemoveComponent(15);
+        RemoveComponent(GameComponentsLookup.Ingredient);
     }
 
     static readonly ECS.Loser loserComponent = new ECS.Loser();
@@ -575,10 +575,10 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// when the other is set.
     /// </summary>
     public bool isLoser {
-        get { return HasComponent(16); }
+        get { return HasComponent(GameComponentsLookup.Loser); }
         set {
             if (value != isLoser) {
-                var index = 16;
+                var index = GameComponentsLookup.Loser;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -593,25 +593,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Name name { get { return (ECS.Name)GetComponent(17); } }
-    public bool hasName { get { return HasComponent(17); } }
+    public ECS.Name name { get { return (ECS.Name)GetComponent(GameComponentsLookup.Name); } }
+    public bool hasName { get { return HasComponent(GameComponentsLookup.Name); } }
 
     public void AddName(string newValue) {
-        var index = 17;
+        var index = GameComponentsLookup.Name;
         var component = CreateComponent<ECS.Name>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceName(string newValue) {
-        var index = 17;
+        var index = GameComponentsLookup.Name;
         var component = CreateComponent<ECS.Name>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveName() {
-        RemoveComponent(17);
+        RemoveComponent(GameComponentsLookup.Name);
     }
 
     static readonly ECS.Player playerComponent = new ECS.Player();
@@ -621,10 +621,10 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// shared-instance pattern as isCollected.
     /// </summary>
     public bool isPlayer {
-        get { return HasComponent(18); }
+        get { return HasComponent(GameComponentsLookup.Player); }
         set {
             if (value != isPlayer) {
-                var index = 18;
+                var index = GameComponentsLookup.Player;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -639,25 +639,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public PlayerListenerComponent playerListener { get { return (PlayerListenerComponent)GetComponent(28); } }
-    public bool hasPlayerListener { get { return HasComponent(28); } }
+    public PlayerListenerComponent playerListener { get { return (PlayerListenerComponent)GetComponent(GameComponentsLookup.PlayerListener); } }
+    public bool hasPlayerListener { get { return HasComponent(GameComponentsLookup.PlayerListener); } }
 
     public void AddPlayerListener(System.Collections.Generic.List<IPlayerListener> newValue) {
-        var index = 28;
+        var index = GameComponentsLookup.PlayerListener;
         var component = CreateComponent<PlayerListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplacePlayerListener(System.Collections.Generic.List<IPlayerListener> newValue) {
-        var index = 28;
+        var index = GameComponentsLookup.PlayerListener;
         var component = CreateComponent<PlayerListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayerListener() {
-        RemoveComponent(28);
+        RemoveComponent(GameComponentsLookup.PlayerListener);
     }
 
     /// <summary>
@@ -682,14 +682,14 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Prompt prompt { get { return (ECS.Prompt)GetComponent(19); } }
-    public bool hasPrompt { get { return HasComponent(19); } }
+    public ECS.Prompt prompt { get { return (ECS.Prompt)GetComponent(GameComponentsLookup.Prompt); } }
+    public bool hasPrompt { get { return HasComponent(GameComponentsLookup.Prompt); } }
 
     /// <summary>
     /// All three parts are set together and none is kept from an earlier Prompt.
     /// </summary>
     public void AddPrompt(UnityEngine.RectTransform newTransform, UnityEngine.UI.Text newText, UnityEngine.Animator newAnimator) {
-        var index = 19;
+        var index = GameComponentsLookup.Prompt;
         var component = CreateComponent<ECS.Prompt>(index);
         component.transform = newTransform;
         component.text = newText;
@@ -702,7 +702,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// Text.
     /// </summary>
     public void ReplacePrompt(UnityEngine.RectTransform newTransform, UnityEngine.UI.Text newText, UnityEngine.Animator newAnimator) {
-        var index = 19;
+        var index = GameComponentsLookup.Prompt;
         var component = CreateComponent<ECS.Prompt>(index);
         component.transform = newTransform;
         component.text = newText;
@@ -711,11 +711,11 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     }
 
     public void RemovePrompt() {
-        RemoveComponent(19);
+        RemoveComponent(GameComponentsLookup.Prompt);
     }
 
-    public ECS.Race race { get { return (ECS.Race)GetComponent(20); } }
-    public bool hasRace { get { return HasComponent(20); } }
+    public ECS.Race race { get { return (ECS.Race)GetComponent(GameComponentsLookup.Race); } }
+    public bool hasRace { get { return HasComponent(GameComponentsLookup.Race); } }
 
     /// <summary>
     /// The list is stored by reference. Later edits the caller makes to it show up in
@@ -723,7 +723,7 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// noticed.
     /// </summary>
     public void AddRace(System.Collections.Generic.List<UnityEngine.GameObject> newCheckPoints) {
-        var index = 20;
+        var index = GameComponentsLookup.Race;
         var component = CreateComponent<ECS.Race>(index);
         component.checkPoints = newCheckPoints;
         AddComponent(index, component);
@@ -734,23 +734,23 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     /// it.
     /// </summary>
     public void ReplaceRace(System.Collections.Generic.List<UnityEngine.GameObject> newCheckPoints) {
-        var index = 20;
+        var index = GameComponentsLookup.Race;
         var component = CreateComponent<ECS.Race>(index);
         component.checkPoints = newCheckPoints;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRace() {
-        RemoveComponent(20);
+        RemoveComponent(GameComponentsLookup.Race);
     }
 
     static readonly ECS.RaceOver raceOverComponent = new ECS.RaceOver();
 
     public bool isRaceOver {
-        get { return HasComponent(21); }
+        get { return HasComponent(GameComponentsLookup.RaceOver); }
         set {
             if (value != isRaceOver) {
-                var index = 21;
+                var index = GameComponentsLookup.RaceOver;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -765,25 +765,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public RaceOverListenerComponent raceOverListener { get { return (RaceOverListenerComponent)GetComponent(29); } }
-    public bool hasRaceOverListener { get { return HasComponent(29); } }
+    public RaceOverListenerComponent raceOverListener { get { return (RaceOverListenerComponent)GetComponent(GameComponentsLookup.RaceOverListener); } }
+    public bool hasRaceOverListener { get { return HasComponent(GameComponentsLookup.RaceOverListener); } }
 
     public void AddRaceOverListener(System.Collections.Generic.List<IRaceOverListener> newValue) {
-        var index = 29;
+        var index = GameComponentsLookup.RaceOverListener;
         var component = CreateComponent<RaceOverListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRaceOverListener(System.Collections.Generic.List<IRaceOverListener> newValue) {
-        var index = 29;
+        var index = GameComponentsLookup.RaceOverListener;
         var component = CreateComponent<RaceOverListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRaceOverListener() {
-        RemoveComponent(29);
+        RemoveComponent(GameComponentsLookup.RaceOverListener);
     }
 
     public void AddRaceOverListener(IRaceOverListener value) {
@@ -811,10 +811,10 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
     static readonly ECS.RacingMode racingModeComponent = new ECS.RacingMode();
 
     public bool isRacingMode {
-        get { return HasComponent(22); }
+        get { return HasComponent(GameComponentsLookup.RacingMode); }
         set {
             if (value != isRacingMode) {
-                var index = 22;
+                var index = GameComponentsLookup.RacingMode;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -829,25 +829,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public RacingModeListenerComponent racingModeListener { get { return (RacingModeListenerComponent)GetComponent(30); } }
-    public bool hasRacingModeListener { get { return HasComponent(30); } }
+    public RacingModeListenerComponent racingModeListener { get { return (RacingModeListenerComponent)GetComponent(GameComponentsLookup.RacingModeListener); } }
+    public bool hasRacingModeListener { get { return HasComponent(GameComponentsLookup.RacingModeListener); } }
 
     public void AddRacingModeListener(System.Collections.Generic.List<IRacingModeListener> newValue) {
-        var index = 30;
+        var index = GameComponentsLookup.RacingModeListener;
         var component = CreateComponent<RacingModeListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRacingModeListener(System.Collections.Generic.List<IRacingModeListener> newValue) {
-        var index = 30;
+        var index = GameComponentsLookup.RacingModeListener;
         var component = CreateComponent<RacingModeListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRacingModeListener() {
-        RemoveComponent(30);
+        RemoveComponent(GameComponentsLookup.RacingModeListener);
     }
 
     public void AddRacingModeListener(IRacingModeListener value) {
@@ -868,59 +868,59 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public ECS.Rigidbody rigidbody { get { return (ECS.Rigidbody)GetComponent(23); } }
-    public bool hasRigidbody { get { return HasComponent(23); } }
+    public ECS.Rigidbody rigidbody { get { return (ECS.Rigidbody)GetComponent(GameComponentsLookup.Rigidbody); } }
+    public bool hasRigidbody { get { return HasComponent(GameComponentsLookup.Rigidbody); } }
 
     public void AddRigidbody(UnityEngine.Rigidbody newValue) {
-        var index = 23;
+        var index = GameComponentsLookup.Rigidbody;
         var component = CreateComponent<ECS.Rigidbody>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceRigidbody(UnityEngine.Rigidbody newValue) {
-        var index = 23;
+        var index = GameComponentsLookup.Rigidbody;
         var component = CreateComponent<ECS.Rigidbody>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveRigidbody() {
-        RemoveComponent(23);
+        RemoveComponent(GameComponentsLookup.Rigidbody);
     }
 
-    public ECS.Slots slots { get { return (ECS.Slots)GetComponent(24); } }
-    public bool hasSlots { get { return HasComponent(24); } }
+    public ECS.Slots slots { get { return (ECS.Slots)GetComponent(GameComponentsLookup.Slots); } }
+    public bool hasSlots { get { return HasComponent(GameComponentsLookup.Slots); } }
 
     /// <summary>
     /// The slot list is stored by reference too. Editing it in place raises no event, while
     /// ReplaceSlots does.
     /// </summary>
     public void AddSlots(System.Collections.Generic.List<UnityEngine.Transform> newValue) {
-        var index = 24;
+        var index = GameComponentsLookup.Slots;
         var component = CreateComponent<ECS.Slots>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSlots(System.Collections.Generic.List<UnityEngine.Transform> newValue) {
-        var index = 24;
+        var index = GameComponentsLookup.Slots;
         var component = CreateComponent<ECS.Slots>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSlots() {
-        RemoveComponent(24);
+        RemoveComponent(GameComponentsLookup.Slots);
     }
 
     static readonly ECS.Winner winnerComponent = new ECS.Winner();
 
     public bool isWinner {
-        get { return HasComponent(25); }
+        get { return HasComponent(GameComponentsLookup.Winner); }
         set {
             if (value != isWinner) {
-                var index = 25;
+                var index = GameComponentsLookup.Winner;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -935,25 +935,25 @@ public sealed class GameEntity : Entitas.Entity, IActionSetEntity, IControllerEn
         }
     }
 
-    public WinnerListenerComponent winnerListener { get { return (WinnerListenerComponent)GetComponent(31); } }
-    public bool hasWinnerListener { get { return HasComponent(31); } }
+    public WinnerListenerComponent winnerListener { get { return (WinnerListenerComponent)GetComponent(GameComponentsLookup.WinnerListener); } }
+    public bool hasWinnerListener { get { return HasComponent(GameComponentsLookup.WinnerListener); } }
 
     public void AddWinnerListener(System.Collections.Generic.List<IWinnerListener> newValue) {
-        var index = 31;
+        var index = GameComponentsLookup.WinnerListener;
         var component = CreateComponent<WinnerListenerComponent>(index);
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceWinnerListener(System.Collections.Generic.List<IWinnerListener> newValue) {
-        var index = 31;
+        var index = GameComponentsLookup.WinnerListener;
         var component = CreateComponent<WinnerListenerComponent>(index);
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveWinnerListener() {
-        RemoveComponent(31);
+        RemoveComponent(GameComponentsLookup.WinnerListener);
     }
 
     public void AddWinnerListener(IWinnerListener value) {

@@ -11,7 +11,7 @@ public sealed class InputContext
 {
     public InputContext()
         //-:cn.sub
-        : base(6, 0,
+        : base(InputComponentsLookup.TotalComponents, 0,
             new Entitas.ContextInfo("Input",
                 InputComponentsLookup.componentNames,
                 InputComponentsLookup.componentTypes),
