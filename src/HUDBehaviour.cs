@@ -63,9 +63,8 @@ public class HUDBehaviour : MonoBehaviour, IGameCourseListener, ICarryingListene
 
     public void OnRaceOver(GameEntity entity)
     {
-        // Format with no arguments returns the literal text unchanged.
-        mainPrompt.text = string.Format("\nWinner, Winner\n \n<color=yellow>Chicken Dinner</color>");
-        this.details.text = string.Empty;
+        mainPrompt.text = "\nWinner, Winner\n \n<color=yellow>Chicken Dinner</color>";
+        details.text = string.Empty;
         _animator.SetTrigger("Pulse");
     }
 
@@ -97,7 +96,7 @@ public class HUDBehaviour : MonoBehaviour, IGameCourseListener, ICarryingListene
                     + Controls;
                 break;
             case Courses.Main:
-                mainPrompt.text = ("Main Course!");
+                mainPrompt.text = "Main Course!";
                 details.text =
                     "Make sure your cooker is <color=cyan>firing on all cylinders!</color>"
                     +Gather

@@ -39,22 +39,19 @@ public class IngredientBehaviour : MonoBehaviour, ICollectedListener
 
     public void OnCollected(GameEntity entity)
     {
-        
+        var rb = GetComponent<Rigidbody>();
+        // Removing the Rigidbody stops physics from moving the ingredient away from its
+        // carrier.
+        Destroy(rb);
+        foreach (Collider c in GetComponents<Collider>())
         {
-            var rb = GetComponent<Rigidbody>();
-            // Removing the Rigidbody stops physics from moving the ingredient away from its
-            // carrier.
-            Destroy(rb);
-            foreach (Collider c in GetComponents<Collider>())
-            {
-                c.enabled = false;
-                transform.rotation = Quaternion.identity;
-                transform.GetChild(0).localPosition = Vector3.up;
+            c.enabled = false;
+            transform.rotation = Quaternion.identity;
+            transform.GetChild(0).localPosition = Vector3.up;
 
-                foreach (AudioSource source in GetComponentsInChildren<AudioSource>())
-                {
-                    source.Play();
-                }
+            foreach (AudioSource source in GetComponentsInChildren<AudioSource>())
+            {
+                source.Play();
             }
         }
     }

@@ -41,12 +41,12 @@ public class PlayerCarAudio : MonoBehaviour , IGameActionSetListener
         {
             Rigidbody r = gameObject.GetComponent<Rigidbody>();
             // Forward speed in the car's own space, which is negative when reversing.
-            float f = transform.InverseTransformDirection(r.velocity).z;
-            float num = f/20F;
+            float forwardSpeed = transform.InverseTransformDirection(r.velocity).z;
+            float speedFactor = forwardSpeed/20F;
 
-            // Example: 10 units/s gives num 0.5 and pitch 3.5, so the final pitch is 3.5 * 1 *
+            // Example: 10 units/s gives speedFactor 0.5 and pitch 3.5, so the final pitch is 3.5 * 1 *
             // 0.25 = 0.875. Reversing goes below lowPitchMin, and nothing clamps it.
-            float pitch = ULerp(lowPitchMin, lowPitchMax, num);
+            float pitch = ULerp(lowPitchMin, lowPitchMax, speedFactor);
             pitch = Mathf.Min(lowPitchMax, pitch);
             _engineSource.pitch = pitch*
                                         pitchMultiplier*

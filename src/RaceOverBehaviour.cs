@@ -16,7 +16,6 @@ public class RaceOverBehaviour : MonoBehaviour, IRaceOverListener
     void Start()
     {
         var gameCxt = Contexts.sharedInstance.game;
-        var mealCxt = Contexts.sharedInstance.meal;
         _listeningForRaceOver = gameCxt.CreateEntity();
         _listeningForRaceOver.AddRaceOverListener(this);
     }
